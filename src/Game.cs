@@ -72,13 +72,13 @@ public class Game : MonoBehaviour
     }
 
     /// <summary>
-    /// Clamps happiness to 0..25, while its starting value is 30 and its bar divides by 30.
+    /// Clamps happiness to 0..30, its starting value and what its bar divides by.
     /// </summary>
     public void AnadirFelicidad(int cantidad)
     {
         Felicidad += cantidad;
-        if (Felicidad > 25)
-            Felicidad = 25;
+        if (Felicidad > 30)
+            Felicidad = 30;
 
         if (Felicidad <= 0)
             Felicidad = 0;

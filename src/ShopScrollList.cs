@@ -121,6 +121,14 @@ public class ShopScrollList : MonoBehaviour
 
     public void TryTransferItemToOtherShop(Upgrade item)
     {
+        // Only an upgrade the stock covers moves to the other list.
+        if (item.enabled)
+        {
+            AddItem(item, otherShop);
+            RemoveItem(item, this);
+            RefreshDisplay();
+            otherShop.RefreshDisplay();
+        }
     }
 
     private void AddItem(Upgrade itemToAdd, ShopScrollList shopList)
