@@ -98,17 +98,22 @@ public class JobsTests
     }
 
     [Fact]
-    public void Job08_BadWeatherShowsItsIconAndOnlyItsParticles()
+    public void Job08_WeatherIsRolledAndItsIconAndOnlyItsParticlesFollow()
     {
         Juego.Cargar("Juego");
         Game.day = 10;
         Juego.Jugar("wait 0.1");
-        string[] nombres = { null, "Lluvia", "Viento", "Nieve" };
-        string[] iconos = { "sol", "lluvia", "viento", "nieve" };
         Assert.NotEqual(Weather.Sunny, Game.weather);
-        Assert.Equal(iconos[(int)Game.weather], Juego.Sprite("Clima"));
-        for (int i = 1; i < 4; i++)
-            Assert.Equal(i == (int)Game.weather, Juego.De<ParticleSystem>(nombres[i]).isPlaying);
+        string[] iconos = { "sol", "lluvia", "viento", "nieve" };
+        string[] particulas = { null, "Lluvia", "Viento", "Nieve" };
+        for (int clima = 0; clima < 4; clima++)
+        {
+            Game.weather = (Weather)clima;
+            Juego.Jugar("wait 0.02");
+            Assert.Equal(iconos[clima], Juego.Sprite("Clima"));
+            for (int i = 1; i < 4; i++)
+                Assert.Equal(i == clima, Juego.De<ParticleSystem>(particulas[i]).isPlaying);
+        }
     }
 
     [Fact]
