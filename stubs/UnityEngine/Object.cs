@@ -47,7 +47,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-        public bool activeSelf => activo;
         public bool activeInHierarchy => activo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool esPrefab => prefab || (transform.parent != null && transform.parent.gameObject.esPrefab);
 
