@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class Clock : MonoBehaviour
 {
     private float posIniNoche = 330;
-    private float posIniDia = 210;
-    private float posIniTarde = 90;
+    private float posIniDia = 90;
+    private float posIniTarde = 210;
     // Use this for initialization
     void Start()
     {
@@ -17,7 +17,7 @@ public class Clock : MonoBehaviour
         {
             case Globales.MomentsOfDay.Morning:
                 // Starts at the phase offset plus progress in it; with a 60 second morning and 30
-                // seconds elapsed, that is 210 + 60 degrees.
+                // seconds elapsed, that is 90 + 60 degrees.
                 gameObject.transform.Rotate(Vector3.back * (posIniDia + (120 / (Game.time_SecondsDay) * (Game.time_hour - Game.time_dayBreak))));
                 break;
             case Globales.MomentsOfDay.Afternoon:

@@ -87,6 +87,7 @@ public class item : MonoBehaviour
     }
 
     void Update()    {
+        pushButtons();
 
         // Both timers run from Start for every item, whatever its type.
         elapsedTimeHuevo += Time.deltaTime;
@@ -170,7 +171,6 @@ public class item : MonoBehaviour
     private void FixedUpdate()
     {
         showButtons();
-        pushButtons();
     }
 
     void showButtons()

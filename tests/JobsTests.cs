@@ -89,6 +89,7 @@ public class JobsTests
         Juego.Jugar("wait 5");
         Assert.Equal(MomentsOfDay.Afternoon, Game.momentOfDay);
         Assert.Equal(120, (inicio - reloj.rotation.eulerAngles.z + 360) % 360, 0);
+        Assert.Equal(360 - (210 + 12 * 1.1), reloj.rotation.eulerAngles.z, 0); // 1.1 s past the afternoon's mark
         Juego.Jugar("wait 5");
         Assert.True(Juego.De<Light>("Luz").intensity < 1.5f);
         Juego.Jugar("wait 5");
@@ -168,6 +169,10 @@ public class JobsTests
         Assert.Equal("rama-vacio", Juego.Sprite("Rama"));
         Juego.Jugar("wait 5");
         Assert.Equal("rama", Juego.Sprite("Rama"));
+        Input.PressButton("Fire1"); // pressed in a frame that falls between two physics steps
+        Engine.Step(Engine.Paso / 2);
+        Engine.Step(Engine.Paso / 2);
+        Assert.Equal(4, Juego.Game.numRamas);
         Juego.Jugar("left 1", "down 1", "fire1", "wait 0.1");
         Assert.Equal("2", Juego.De<Text>("txtGusanos").text);
         Assert.Null(GameObject.Find("Gusano"));
@@ -198,6 +203,9 @@ public class JobsTests
         Assert.Equal("Card-Active", Juego.De<Image>("Image").sprite.name);
         Juego.Jugar("fire3");
         Assert.Equal(0, Juego.De<CanvasGroup>("lista").alpha);
+        Input.PressButton("Fire3"); // pressed in a frame as long as two physics steps
+        Engine.Step(2 * Engine.Paso);
+        Assert.Equal(1, Juego.De<CanvasGroup>("lista").alpha);
     }
 
     [Fact]

@@ -36,16 +36,23 @@ namespace UnityEngine
             return objeto;
         }
 
+        static float sinFisica;
+
         /// <summary>
-        /// One frame: Start where due, FixedUpdate, trigger contacts, Update; then destroyed objects go
-        /// and a requested scene loads.
+        /// One frame of the given length: Start where due, then FixedUpdate and trigger contacts once
+        /// for each whole physics step (Paso) that the frames have reached, Update; then destroyed
+        /// objects go and a requested scene loads.
         /// </summary>
-        public static void Step()
+        public static void Step(float segundos = Paso)
         {
-            Time.deltaTime = Paso;
             Mandar(null);
-            Mandar("FixedUpdate");
-            Contactos();
+            Time.deltaTime = Paso;
+            for (sinFisica += segundos; sinFisica > Paso - 0.0001f; sinFisica -= Paso)
+            {
+                Mandar("FixedUpdate");
+                Contactos();
+            }
+            Time.deltaTime = segundos;
             Mandar("Update");
             Input.FinDePaso();
             foreach (GameObject g in porDestruir.SelectMany(g => g.Arbol()).ToList())
