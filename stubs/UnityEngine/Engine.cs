@@ -20,6 +20,7 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> contactos = new HashSet<(Collider2D, Collider2D)>();
         static string escenaPendiente;
         static bool cargando;
+        static float sinFisica;
         internal static string escenaActiva = "";
 
         /// <summary>The scene's live objects, prefabs left out: roots in the order they were made, each followed by its children.</summary>
@@ -35,8 +36,6 @@ namespace UnityEngine
             objeto.prefab = true;
             return objeto;
         }
-
-        static float sinFisica;
 
         /// <summary>
         /// One frame of the given length: Start where due, then FixedUpdate and trigger contacts once
