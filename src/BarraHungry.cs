@@ -22,7 +22,7 @@ public class BarraHungry : MonoBehaviour
     {
 
         // Fill is hunger over its maximum, e.g. 10 of 25 gives 0.4.
-        img.fillAmount = ((float)game.Hambre / (float)game.maxHambre);
+        img.fillAmount = ((float)game.Hambre / game.maxHambre);
 
     }
 }

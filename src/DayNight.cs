@@ -42,7 +42,7 @@ public class DayNight : MonoBehaviour
             // the hour wraps to zero.
             if (lg.intensity >= (minLight + 1))
             {
-                lg.intensity -= (2 / (Game.time_twilight - Game.time_midDay)) * Time.deltaTime; ;
+                lg.intensity -= (2 / (Game.time_twilight - Game.time_midDay)) * Time.deltaTime;
             }
         }
     }

@@ -23,7 +23,7 @@ public class DesaparecerPollo : MonoBehaviour
 		if(elapsed >= tiempo)
 		{
             // Spawned before Destroy so its position can still be copied from this object.
-            GameObject g= (GameObject) Instantiate(nidoRoto);
+            GameObject g= Instantiate(nidoRoto);
             g.gameObject.transform.position = this.gameObject.transform.position;
             Destroy(this.gameObject);
 			elapsed = 0;
