@@ -144,8 +144,8 @@ public class Game : MonoBehaviour
     private void updateWeather()
     {
         // Both rolls fall in 0..98 because Random.Range with ints excludes the upper bound.
-        int num1 = UnityEngine.Random.Range(0, 99);
-        int num2 = UnityEngine.Random.Range(0, 99);
+        int tiradaMalTiempo = UnityEngine.Random.Range(0, 99);
+        int tiradaClima = UnityEngine.Random.Range(0, 99);
         // Chance of bad weather grows with day squared, so from day 10 onward it is always bad.
         int baseWeatherRandom = day * day;
         // Weather rerolls only when the moment of day changes; momAnt starts as Night so the first
@@ -153,14 +153,14 @@ public class Game : MonoBehaviour
         if (momAnt != momentOfDay)
         {
             momAnt = momentOfDay;
-            if(num1 < baseWeatherRandom)
+            if(tiradaMalTiempo < baseWeatherRandom)
             {
                 // Rolls 0..19 give snow, 20..54 wind and 55..98 rain.
-                if (num2 >= 0 && num2 < 20) 
+                if (tiradaClima >= 0 && tiradaClima < 20) 
                 {
                     weather = Globales.Weather.Snowy;
                 }
-                else if (num2 >= 20 && num2 < 55)
+                else if (tiradaClima >= 20 && tiradaClima < 55)
                 {
                     weather = Globales.Weather.Windy;
                 }
